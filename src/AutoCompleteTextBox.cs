@@ -139,8 +139,8 @@ namespace AutoCompleteTextBox
                     int i = 0;
                     foreach (DataRow dr in resultRows)
                     {
-                        // The check runs before adding, so at most 501 rows are listed.
-                        if (i > 500) break;
+                        // The check runs before adding, so at most 500 rows are listed.
+                        if (i >= 500) break;
                         listContent.Items.Add(dr[0].ToString());
                         i++;
                     }
