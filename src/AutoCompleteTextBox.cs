@@ -133,7 +133,7 @@ namespace AutoCompleteTextBox
                     {
                         resultRows = contentTable.Select(strCondition.ToString());
                     }
-                    catch(Exception exp) { }
+                    catch(Exception exp) { resultRows = new DataRow[0]; }
 
                     listContent.Items.Clear();
                     int i = 0;
@@ -175,7 +175,7 @@ namespace AutoCompleteTextBox
                 this.Height = txtContent.Height;
                 this.txtContent.SelectionStart = this.txtContent.TextLength;
                 this.txtContent.SelectionLength = 0;
-                if (resultRows != null && resultRows.Length>=selectedIndex)
+                if (resultRows != null && selectedIndex >= 0 && resultRows.Length>selectedIndex)
                 {
                     // Column 1 holds the id and column 0 the shown text, so contentTable needs at
                     // least two columns in that order. The list index matches resultRows because

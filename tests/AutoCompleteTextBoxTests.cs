@@ -72,6 +72,11 @@ namespace AutoCompleteTextBox.Tests
             Assert.Equal(320, box.Width);
             Assert.Equal(Color.FromArgb(192, 192, 255), box.txtContent.BackColor);
             Assert.Equal(box.txtContent.Height + 5 * box.listContent.ItemHeight, box.Height);
+
+            // A condition the table cannot filter lists nothing, not the last results.
+            box.searchCondition = "nosuch";
+            box.txtContent.Text = "app";
+            Assert.Empty(box.listContent.Items);
         }
 
         [Fact]
@@ -111,7 +116,7 @@ namespace AutoCompleteTextBox.Tests
         }
 
         [Fact]
-        public void TableWithoutColumnsListsNothing()
+        public void TableWithoutColumnsOrAnEmptyConditionListsNothing()
         {
             box.contentTable = new DataTable();
 
@@ -119,6 +124,11 @@ namespace AutoCompleteTextBox.Tests
 
             Assert.Empty(box.listContent.Items);
             Assert.False(box.listContent.Visible);
+
+            box.contentTable = Table("apple");
+            box.searchCondition = "";
+            box.txtContent.Text = "app";
+            Assert.Empty(box.listContent.Items);
         }
 
         [Fact]
@@ -152,6 +162,12 @@ namespace AutoCompleteTextBox.Tests
             Assert.Equal("banana ", box.txtContent.Text);
             Assert.Equal("2", box.selectedId);
             Assert.False(box.listContent.Visible);
+
+            // Enter with no row selected picks no row.
+            box.txtContent.Text = "ap";
+            box.listContent.SelectedIndex = -1;
+            Raise(box.listContent, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+            Assert.Equal("2", box.selectedId);
         }
 
         [Fact]
