@@ -214,9 +214,9 @@ namespace AutoCompleteTextBox
         /// <param name="e"></param>
         private void listContent_KeyDown(object sender, KeyEventArgs e)
         {
-            // 229 is the key code Windows reports while an input method editor is handling the
-            // key.
-            if (e.KeyValue == 13 || e.KeyValue == 229)//回车
+            // ProcessKey is the key code Windows reports while an input method editor is handling
+            // the key.
+            if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.ProcessKey)//回车
             {
                 isInputChange = false;
                 if (listContent.Items.Count > 0)
@@ -234,7 +234,7 @@ namespace AutoCompleteTextBox
 
         private void txtContent_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyValue == 40)//下方向键
+            if (e.KeyCode == Keys.Down)//下方向键
             {
                 if (listContent.Items.Count > 0)
                 {
@@ -242,7 +242,7 @@ namespace AutoCompleteTextBox
                     listContent.Focus();
                 }
             }
-            else if (e.KeyValue == 13)
+            else if (e.KeyCode == Keys.Enter)
             {
                 isInputChange = false;
                 if (listContent.Items.Count > 0)
