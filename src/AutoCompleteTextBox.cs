@@ -115,18 +115,18 @@ namespace AutoCompleteTextBox
                 {
                     searchValue = txtContent.Text;
                     //构建查询条件key like '%name%'
-                    string[] tmp = searchCondition.Split(',');
+                    string[] columns = searchCondition.Split(',');
                     StringBuilder strCondition = new StringBuilder("");
                     string likeValue = EscapeLikeValue(txtContent.Text);
-                    foreach (string str in tmp)
+                    foreach (string column in columns)
                     {
                         if (strCondition.Length == 0)
                         {
-                            strCondition.Append(str + " like '%" + likeValue + "%'");
+                            strCondition.Append(column + " like '%" + likeValue + "%'");
                         }
                         else
                         {
-                            strCondition.Append(" or " + str + " like '%" + likeValue + "%'");
+                            strCondition.Append(" or " + column + " like '%" + likeValue + "%'");
                         }
                     }
                     try
