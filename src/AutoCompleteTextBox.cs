@@ -133,7 +133,7 @@ namespace AutoCompleteTextBox
                     {
                         resultRows = contentTable.Select(strCondition.ToString());
                     }
-                    catch(Exception exp) { resultRows = new DataRow[0]; }
+                    catch(Exception) { resultRows = new DataRow[0]; }
 
                     listContent.Items.Clear();
                     int i = 0;
